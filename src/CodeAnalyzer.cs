@@ -1,0 +1,90 @@
+///////////////////////////////////////////////////////////////////////////////////////////
+//	CodeAnalyzer.Cs - Top level routine.                                                 //
+//	Ver 1.3                                                                              //
+///////////////////////////////////////////////////////////////////////////////////////////
+/*
+ *  Package Operations
+ *  ------------------
+ *  This package is the Top level application.
+ *  It performs the following tasks:
+ *  - It collects filename commandline arguments in its Main.
+ *  - It provides an Analysis function that
+ *    - configures code analysis using a ConfigParser
+ *    - It executes the parser
+ *  - It calls function DisplaySummary that is defined in the Display package
+ */
+
+using System;
+using System.Linq;
+using System.Collections.Generic;
+
+namespace CodeAnalysis
+{
+  class CodeAnalyzer
+  {
+
+    /// <summary>
+    /// One shared Display serves both Main and doAnalysis.
+    /// </summary>
+    static Display dp = new Display();
+    //----< Analyze files >----------------------------------------------
+
+    private static void doAnalysis(List<string> files, bool isRelalationshipAnalyzer)
+    {
+      /*--( exercise analyzer )-*/
+      try
+      {
+        // Files are processed strictly in order; any exception from one file is caught outside the
+        // loop, so it also skips every file after it.
+        foreach (object file in files)
+        {
+          Console.Write("\nProcessing file {0}\n", file as String);
+
+          // A new ConfigParser and Parser per file keep each file's results separate.
+          ConfigParser configure = new ConfigParser();
+          Parser parser = configure.buildParser(isRelalationshipAnalyzer);
+          
+          bool succeeded = configure.Attach(file as String);
+          if (!succeeded)
+          {
+            Console.Write("\nCan't open {0}\n\n", file);
+            // Returns rather than continues, so one unopenable file ends the run and later files
+            // are never analyzed.
+            return;
+          }
+          // next() and parse() alternate until the input is used up, and only then is the summary
+          // stack complete for display.
+          while (parser.next())
+            parser.parse();
+          dp.DisplaySummary(parser.getDisplayStack(),isRelalationshipAnalyzer);
+          parser.quit();
+        }
+      }
+      catch (Exception ex)
+      {
+        Console.Write("\n\n  {0}\n", ex.Message);
+      }
+    }
+    //----< entry point >------------------------------------------------
+
+
+    static void Main(string[] args)
+    {
+
+      //get commandline from command-line processing package
+      CommandLineProcessing procss = new CommandLineProcessing();
+      dp.Title("commandline input");
+      dp.ShowCommandLine(args);
+      procss.ProcessCommandline(args);
+      dp.Title("files to be searched");
+      List<String> returnList = procss.extractFiles();
+      dp.showFiles(returnList);
+
+      // Collect AST and display type analysis.
+
+      dp.Title("Type and Function Analysis");
+      // The "/R" option switches from type and function analysis to relationship analysis.
+      doAnalysis(returnList, procss.inputHasOption("/R"));
+    }
+  }
+}
