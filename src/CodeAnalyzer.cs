@@ -48,9 +48,7 @@ namespace CodeAnalysis
           if (!succeeded)
           {
             Console.Write("\nCan't open {0}\n\n", file);
-            // Returns rather than continues, so one unopenable file ends the run and later files
-            // are never analyzed.
-            return;
+            continue;
           }
           // next() and parse() alternate until the input is used up, and only then is the summary
           // stack complete for display.
