@@ -32,11 +32,11 @@ namespace CodeAnalysis
     private static void doAnalysis(List<string> files, bool isRelalationshipAnalyzer)
     {
       /*--( exercise analyzer )-*/
-      try
+      // Files are processed strictly in order; an exception from one file is caught inside the
+      // loop, so the files after it are still analyzed.
+      foreach (object file in files)
       {
-        // Files are processed strictly in order; any exception from one file is caught outside the
-        // loop, so it also skips every file after it.
-        foreach (object file in files)
+        try
         {
           Console.Write("\nProcessing file {0}\n", file as String);
 
@@ -57,10 +57,10 @@ namespace CodeAnalysis
           dp.DisplaySummary(parser.getDisplayStack(),isRelalationshipAnalyzer);
           parser.quit();
         }
-      }
-      catch (Exception ex)
-      {
-        Console.Write("\n\n  {0}\n", ex.Message);
+        catch (Exception ex)
+        {
+          Console.Write("\n\n  {0}\n", ex.Message);
+        }
       }
     }
     //----< entry point >------------------------------------------------
