@@ -36,7 +36,7 @@ namespace CodeAnalysis
   {
     static Regex noise = new Regex(@"//[^\n]*|/\*[\s\S]*?\*/|#[^\n]*|@""(?:[^""]|"""")*""|""(?:\\.|[^""\\\n])*""|'(?:\\.|[^'\\\n])*'");
     static Regex typeRule = new Regex(@"\b(namespace|class|struct|interface|enum)\s+([\w.]+)[^:{]*(:[^{]*)?");
-    static Regex funcRule = new Regex(@"^(?:[\w<>\[\](),.?]+\s+)*(?!(?:if|for|foreach|while|switch|catch|using|lock)\b)(\w+)\s*(?:<[^()]*>)?\s*\(((?:[^()]|\([^()]*\))*)\)\s*(?::\s*\w+\s*\([^()]*\)\s*)?\{$");
+    static Regex funcRule = new Regex(@"^(?:[\w<>\[\](),.?]+\s+)*(?!(?:if|for|foreach|while|switch|catch|using|lock)\b)(?<!\bnew\s+)(\w+)\s*(?:<[^()]*>)?\s*\(((?:[^()]|\([^()]*\))*)\)\s*(?::\s*\w+\s*\([^()]*\)\s*)?\{$");
     static Regex typeName = new Regex(@"^[\s:]*(?:(?:ref|out|in|params|this|new)\s+)?([A-Z]\w*)");
     bool relationships;
     List<string> semis = new();
