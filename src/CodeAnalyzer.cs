@@ -29,7 +29,7 @@ namespace CodeAnalysis
     static Display dp = new Display();
     //----< Analyze files >----------------------------------------------
 
-    private static void doAnalysis(List<string> files, bool isRelalationshipAnalyzer)
+    private static void doAnalysis(List<string> files, bool isRelationshipAnalyzer)
     {
       /*--( exercise analyzer )-*/
       // Files are processed strictly in order; an exception from one file is caught inside the
@@ -42,7 +42,7 @@ namespace CodeAnalysis
 
           // A new ConfigParser and Parser per file keep each file's results separate.
           ConfigParser configure = new ConfigParser();
-          Parser parser = configure.buildParser(isRelalationshipAnalyzer);
+          Parser parser = configure.buildParser(isRelationshipAnalyzer);
           
           bool succeeded = configure.Attach(file as String);
           if (!succeeded)
@@ -54,7 +54,7 @@ namespace CodeAnalysis
           // stack complete for display.
           while (parser.next())
             parser.parse();
-          dp.DisplaySummary(parser.getDisplayStack(),isRelalationshipAnalyzer);
+          dp.DisplaySummary(parser.getDisplayStack(),isRelationshipAnalyzer);
           parser.quit();
         }
         catch (Exception ex)
