@@ -70,19 +70,19 @@ namespace CodeAnalysis
     {
 
       //get commandline from command-line processing package
-      CommandLineProcessing procss = new CommandLineProcessing();
+      CommandLineProcessing processor = new CommandLineProcessing();
       dp.Title("commandline input");
       dp.ShowCommandLine(args);
-      procss.ProcessCommandline(args);
+      processor.ProcessCommandline(args);
       dp.Title("files to be searched");
-      List<String> returnList = procss.extractFiles();
+      List<String> returnList = processor.extractFiles();
       dp.showFiles(returnList);
 
       // Collect AST and display type analysis.
 
       dp.Title("Type and Function Analysis");
       // The "/R" option switches from type and function analysis to relationship analysis.
-      doAnalysis(returnList, procss.inputHasOption("/R"));
+      doAnalysis(returnList, processor.inputHasOption("/R"));
     }
   }
 }
